@@ -103,6 +103,7 @@ public class TrailerControl : MonoBehaviour
     {
         if (other.name == "head")
         {
+            this.isConnected = true;
         }
     }
 

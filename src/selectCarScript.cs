@@ -11,6 +11,7 @@ public class selectCarScript : MonoBehaviour {
 	void Start () {
 		// Without a saved car choice, the camera keeps whatever target it already had.
 		if (PlayerPrefs.HasKey ("carIndex")) {
+			carIndex = PlayerPrefs.GetInt ("carIndex");
 			camera.gameObject.GetComponent<followTargetCar> ().target = cars [carIndex].transform;
 		}
 	}
