@@ -360,8 +360,9 @@ public class RaceTests : Play
     public void J16_CrashTriggerPlaysAClipAndTheSkidmarkGoes()
     {
         Race(1);
-        Engine.Send(Find("car1.crash"), "OnTriggerEnter", Get<Collider>("car2"));
+        for (int i = 0; i < 60; i++) Engine.Send(Find("car1.crash"), "OnTriggerEnter", Get<Collider>("car2"));
         Assert.Matches(@"^clip crash[123] played at \(17.32, 0.5, 10\)$", Engine.events.Last());
+        Assert.Equal(3, Engine.events.Where(e => e.StartsWith("clip")).Distinct().Count());
         Frames(40);
         Assert.NotNull(Find("skidmark"));
         Frames(20);
@@ -374,7 +375,9 @@ public class RaceTests : Play
         Race(1);
         TrailerControl trailer = Get<TrailerControl>("trailer");
         Assert.Equal(10000f, trailer.rigidbody.mass);
-        Frames(70);
+        Frames(10);
+        Assert.Equal(-0.11f, trailer.support.transform.localPosition.y, 3);
+        Frames(60);
         Assert.InRange(trailer.support.transform.localPosition.y, -0.511f, -0.499f);
         Engine.Send(trailer.gameObject, "OnTriggerEnter", Get<Collider>("head"));
         Frames(10);
