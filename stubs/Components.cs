@@ -108,7 +108,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public Rect pixelRect;
-        public float fieldOfView = 60f;
 
         // The first enabled camera of the scene, in scene order.
         public static Camera main
@@ -123,6 +122,7 @@ namespace UnityEngine
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             Vector3 p = transform.InverseTransformPoint(position);
+            const double fieldOfView = 60.0;
             float scale = Screen.height / 2f / (float)Math.Tan(fieldOfView * Math.PI / 360.0);
             return new Vector3(Screen.width / 2f + p.x * scale / p.z, Screen.height / 2f + p.y * scale / p.z, p.z);
         }
