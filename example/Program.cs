@@ -78,13 +78,7 @@ public static class Program
                 Named(w[1]).GetComponent<Rigidbody>().velocity = new Vector3(Number(w[2]), Number(w[3]), Number(w[4]));
                 break;
             case "hit":
-                GameObject hit = Named(w[1]);
-                Vector3 contact = hit.transform.rotation * new Vector3(0f, 0f, Number(w[3])) + hit.transform.position;
-                Engine.Send(hit, "OnCollisionEnter", new Collision
-                {
-                    relativeVelocity = new Vector3(0f, 0f, Number(w[2])),
-                    contacts = new[] { new ContactPoint { point = contact } }
-                });
+                Hit(Named(w[1]), Number(w[2]), new Vector3(0f, 0f, Number(w[3])));
                 break;
             case "trigger":
                 Engine.Send(Named(w[1]), "OnTriggerEnter", Named(w[2]).GetComponent<Collider>());
@@ -105,6 +99,17 @@ public static class Program
                 Console.WriteLine("unknown command " + w[0]);
                 break;
         }
+    }
+
+    // What physics reports of a collision at relative speed SPEED (along z), with one contact at
+    // a point local to the object.
+    public static void Hit(GameObject body, float speed, Vector3 localContact)
+    {
+        Engine.Send(body, "OnCollisionEnter", new Collision
+        {
+            relativeVelocity = new Vector3(0f, 0f, speed),
+            contacts = new[] { new ContactPoint { point = body.transform.rotation * localContact + body.transform.position } }
+        });
     }
 
     private static void Show()

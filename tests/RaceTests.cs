@@ -15,8 +15,7 @@ public class RaceTests : Play
 
     private static void Hit(CarControl car, float speed, float z, float y = 0f)
     {
-        Vector3 point = car.transform.rotation * new Vector3(0f, y, z) + car.transform.position;
-        Engine.Send(car.gameObject, "OnCollisionEnter", new Collision { relativeVelocity = new Vector3(0f, 0f, speed), contacts = new[] { new ContactPoint { point = point } } });
+        Program.Hit(car.gameObject, speed, new Vector3(0f, y, z));
     }
 
     private static void Rpm(CarControl car, float rpm)
