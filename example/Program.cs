@@ -67,12 +67,7 @@ public static class Program
                 Application.platform = RuntimePlatform.Android;
                 break;
             case "rpm":
-                GameObject body = Named(w[1]);
-                foreach (GameObject o in Engine.scene.Where(o => o == body || o.transform.parent == body.transform))
-                {
-                    WheelCollider wheel = o.GetComponent<WheelCollider>();
-                    if (wheel != null) wheel.rpm = Number(w[2]);
-                }
+                Rpm(Named(w[1]), Number(w[2]));
                 break;
             case "velocity":
                 Named(w[1]).GetComponent<Rigidbody>().velocity = new Vector3(Number(w[2]), Number(w[3]), Number(w[4]));
@@ -98,6 +93,16 @@ public static class Program
             default:
                 Console.WriteLine("unknown command " + w[0]);
                 break;
+        }
+    }
+
+    // What physics reports of the wheels of an object: each turns at RPM.
+    public static void Rpm(GameObject body, float rpm)
+    {
+        foreach (GameObject o in Engine.scene.Where(o => o == body || o.transform.parent == body.transform))
+        {
+            WheelCollider wheel = o.GetComponent<WheelCollider>();
+            if (wheel != null) wheel.rpm = rpm;
         }
     }
 

@@ -20,7 +20,7 @@ public class RaceTests : Play
 
     private static void Rpm(CarControl car, float rpm)
     {
-        foreach (WheelCollider wheel in car.wColAll) wheel.rpm = rpm;
+        Program.Rpm(car.gameObject, rpm);
     }
 
     private static float HitPoints(string car)
@@ -381,7 +381,7 @@ public class RaceTests : Play
         Engine.Send(trailer.gameObject, "OnTriggerEnter", Get<Collider>("head"));
         Frames(10);
         Assert.InRange(trailer.support.transform.localPosition.y, -0.411f, -0.399f);
-        foreach (WheelCollider wheel in trailer.wColAll) wheel.rpm = 100f;
+        Program.Rpm(trailer.gameObject, 100f);
         Input.axes["Vertical"] = -1f;
         Frames();
         Assert.Equal(5000f, trailer.wColAll[1].brakeTorque);
@@ -397,11 +397,11 @@ public class RaceTests : Play
     {
         Race(1);
         TrailerControl trailer = Get<TrailerControl>("trailer");
-        foreach (WheelCollider wheel in trailer.wColAll) wheel.rpm = 10f;
+        Program.Rpm(trailer.gameObject, 10f);
         Frames();
         Assert.Equal(2500f / 1.5072f, trailer.wColAll[0].sidewaysFriction.extremumValue, 1);
         trailer.rigidbody.velocity = new Vector3(10f, 0f, 0f);
-        foreach (WheelCollider wheel in trailer.wColAll) wheel.rpm = 200f;
+        Program.Rpm(trailer.gameObject, 200f);
         Frames();
         Assert.Equal(200f, trailer.wColAll[0].sidewaysFriction.extremumValue, 2);
     }
