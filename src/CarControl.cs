@@ -66,7 +66,7 @@ public class CarControl : MonoBehaviour {
 	public bool randomTargets = true;// выбор случайной цели из массива target
 	
 	private int currentWaypoint = 0;
-	public static Vector3 RelativeWaypointPosition;
+	public Vector3 RelativeWaypointPosition;
 	
 	private float averageWheelRPM = 0.0f; // среднее измерение оборотов всех колес
 	private int wheelDriveCount = 0; // числ привода колес
@@ -380,7 +380,7 @@ public class CarControl : MonoBehaviour {
 			smoke.SetActive(false);//подобрать размер пламени
 			hitPoints = -1;
 		}
-		if (hitPoints < 200) {
+		else if (hitPoints < 200) {
 			smoke.SetActive(true);
 		}
 		
@@ -752,6 +752,12 @@ public class CarControl : MonoBehaviour {
 		}
 		else{engineTorque = minEngineTorque;}
 
+		// Nitro replaces the curve's torque here, before the wheels get it; the reverse cap and
+		// the overspeed cut below still apply.
+		if (nitro && CO2 >= 0 && human) {
+			engineTorque = 30000;
+		}
+
 		// Reversing is capped by cutting torque below -40 km/h.
 		if (carSpeedKPH <-40) {
 			engineTorque = 0;
@@ -875,8 +881,8 @@ public class CarControl : MonoBehaviour {
 				stopTime = Time.time;
 			} else if ((Time.time - stopTime) > stopCount && isRear == false ) {
 				inputTorque = -1;
-				// Integer Random.Range excludes the maximum, so this yields only -1 or 0.
-				inputSteer = Random.Range(-1, 1);
+				// Integer Random.Range excludes the maximum, so this yields -1, 0 or 1.
+				inputSteer = Random.Range(-1, 2);
 				isRear = true;
 				rearTime = Time.time;
 			}

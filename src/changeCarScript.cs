@@ -155,7 +155,7 @@ public class changeCarScript : MonoBehaviour
             // Shows the unlock price; index 1 has no entry.
             if (this.carIndex == 0)
             {
-                this.neededMoneyText.GetComponent<TextMesh>().text = "14000$";
+                this.neededMoneyText.GetComponent<TextMesh>().text = "10000$";
             }
             if (this.carIndex == 2)
             {
@@ -167,11 +167,11 @@ public class changeCarScript : MonoBehaviour
             }
             if (this.carIndex == 4)
             {
-                this.neededMoneyText.GetComponent<TextMesh>().text = "10000$";
+                this.neededMoneyText.GetComponent<TextMesh>().text = "12000$";
             }
             if (this.carIndex == 5)
             {
-                this.neededMoneyText.GetComponent<TextMesh>().text = "12000$";
+                this.neededMoneyText.GetComponent<TextMesh>().text = "4000$";
             }
         }
         else

@@ -83,11 +83,12 @@ public class playerPlaceScript : MonoBehaviour {
 			for (int i = 0; i < Input.touchCount; i++) {
 				Acc = Input.GetTouch (0).position;
 				if (Acc.x > 0 && Acc.y > 0) {
-					// Clearing the flag stops later frames from showing the ad and loading the
-					// shop again.
-					isGameOver = false;
+					// Disabling the script stops later frames, while the shop loads, from paying
+					// the reward, showing the ad and loading the shop again; one touch is enough.
+					enabled = false;
 					AdmobAd.Instance().ShowInterstitialAd();
 					Application.LoadLevelAsync ("shop");
+					break;
 				}
 			}
 

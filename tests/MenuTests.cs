@@ -65,7 +65,7 @@ public class MenuTests : Play
         Start("garage");
         Assert.Equal("010000", PlayerPrefs.GetString("lockedCars"));
         Assert.True(Find("lockedText").activeSelf);
-        Assert.Equal("14000$", Get<TextMesh>("price").text);
+        Assert.Equal("10000$", Get<TextMesh>("price").text);
         Assert.Contains(GUI.drawn, d => d.style == "moneyText" && d.text == "0");
         Click(1100, 680);
         Assert.Equal("garage", Engine.level);
@@ -96,7 +96,7 @@ public class MenuTests : Play
         Start("garage");
         Key(KeyCode.LeftArrow);
         Assert.True(Find("car5").activeSelf);
-        Assert.Equal("12000$", Get<TextMesh>("price").text);
+        Assert.Equal("4000$", Get<TextMesh>("price").text);
         changeCarScript garage = Get<changeCarScript>("garage");
         Click(1200, 300);
         Assert.Equal(0, garage.carIndex);

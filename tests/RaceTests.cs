@@ -177,6 +177,9 @@ public class RaceTests : Play
         Assert.Equal(0, CarControl.CO2);
         Frames(60);
         Assert.Equal(30000f, car.engineTorque);
+        Touch(1100, 400);
+        Frames();
+        Assert.Equal(45000f, car.wColDrive[0].motorTorque);
         Assert.True(car.prefCO2L.isPlaying && car.prefCO2R.isPlaying);
         Assert.Equal(1f, CarControl.lagCamera);
         Assert.Equal(-5f, car.transform.InverseTransformPoint(Find("camera").transform.position).z, 1);
@@ -285,7 +288,7 @@ public class RaceTests : Play
         Frames(150);
         Assert.True(bot.isRear);
         Assert.Equal(-1f, bot.inputTorque);
-        Assert.Contains(bot.inputSteer, new[] { -1f, 0f });
+        Assert.Contains(bot.inputSteer, new[] { -1f, 0f, 1f });
         Frames(151);
         Assert.False(bot.isRear);
     }
