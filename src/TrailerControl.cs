@@ -133,15 +133,15 @@ public class TrailerControl : MonoBehaviour
 
     public void CalculateStiffness()
     {
-        Vector3 vector = base.transform.InverseTransformDirection(rigidbody.velocity);
+        Vector3 vel = base.transform.InverseTransformDirection(rigidbody.velocity);
         // Speed from wheel 0 in km/h: rpm × 2πr gives metres per minute, then ×60/1000. With r =
         // 0.5 and 100 rpm it is 18.84. The sign follows rpm, so it is negative in reverse.
         this.carSpeedKPH = this.wColAll[0].rpm * this.wColAll[0].radius * 2f * 3.14f * 60f / 1000f;
-        float num = vector.x * vector.x;
-        float num2 = vector.z * vector.z;
+        float sqrVelx = vel.x * vel.x;
+        float sqrVelz = vel.z * vel.z;
         // Below 15 km/h with a sideways speed under about 1.41 m/s, sideways grip scales inversely
         // with speed. At 5 km/h that gives 500/250, and below 1 km/h it goes above 2500.
-        if (Mathf.Abs(this.carSpeedKPH) < 15f && Mathf.Abs(num) < 2f)
+        if (Mathf.Abs(this.carSpeedKPH) < 15f && Mathf.Abs(sqrVelx) < 2f)
         {
             if (this.carSpeedKPH != 0f)
             {
@@ -161,19 +161,19 @@ public class TrailerControl : MonoBehaviour
         {
             // Grip drops by the squared sideways speed, clamped to the configured range. At 10 m/s
             // sideways it gives 200/100 from 300.
-            this.wfcS.extremumValue = Mathf.Clamp(this.frictionSidewaysExtremumValue - num, 0f, this.frictionSidewaysExtremumValue);
-            this.wfcS.asymptoteValue = Mathf.Clamp(this.frictionSidewaysExtremumValue / 2f - num / 2f, 0f, this.frictionSidewaysExtremumValue / 2f);
+            this.wfcS.extremumValue = Mathf.Clamp(this.frictionSidewaysExtremumValue - sqrVelx, 0f, this.frictionSidewaysExtremumValue);
+            this.wfcS.asymptoteValue = Mathf.Clamp(this.frictionSidewaysExtremumValue / 2f - sqrVelx / 2f, 0f, this.frictionSidewaysExtremumValue / 2f);
         }
         // Under 1 m/s forward with no input, forward grip is set high.
-        if (Mathf.Abs(num2) < 1f && this.inputTorque == 0f)
+        if (Mathf.Abs(sqrVelz) < 1f && this.inputTorque == 0f)
         {
             this.wfcF.extremumValue = 2500f;
             this.wfcF.asymptoteValue = 1250f;
         }
         else
         {
-            this.wfcF.extremumValue = Mathf.Clamp(this.frictionForwardExtremumValue - num, 0f, this.frictionForwardExtremumValue);
-            this.wfcF.asymptoteValue = Mathf.Clamp(this.frictionForwardExtremumValue / 2f - num / 2f, 0f, this.frictionForwardExtremumValue / 2f);
+            this.wfcF.extremumValue = Mathf.Clamp(this.frictionForwardExtremumValue - sqrVelx, 0f, this.frictionForwardExtremumValue);
+            this.wfcF.asymptoteValue = Mathf.Clamp(this.frictionForwardExtremumValue / 2f - sqrVelx / 2f, 0f, this.frictionForwardExtremumValue / 2f);
         }
         // The floors run last, so no branch leaves grip below the minimum, or the asymptote below
         // half of it.

@@ -75,9 +75,9 @@ public class changeCarScript : MonoBehaviour
         {
             this.lockedCars = PlayerPrefs.GetString("lockedCars");
         }
-        var vector = this.footerBottom.transform.position;
-        vector.z = -1f;
-        this.footerBottom.transform.position = vector;
+        var pos = this.footerBottom.transform.position;
+        pos.z = -1f;
+        this.footerBottom.transform.position = pos;
         // Sizes scale with screen width. At 1000 px wide, footerUp is 700 × 187.6 and footerBottom
         // is 1000 × 190.
         this.footerUp.pixelInset = new Rect((float)(Screen.width / 2) - (float)Screen.width * 0.7f, (float)(Screen.height / 2) - (float)Screen.width * 0.7f * 0.268f, (float)Screen.width * 0.7f, (float)Screen.width * 0.7f * 0.268f);
@@ -144,11 +144,10 @@ public class changeCarScript : MonoBehaviour
             this.cars[i].SetActive(false);
         }
         this.cars[this.carIndex].SetActive(true);
-        char[] array = new char[6];
         // lockedCars needs more than carIndex characters. Character i is car i, and '0' means
         // locked.
-        array = this.lockedCars.ToCharArray();
-        if (array[this.carIndex] == '0')
+        char[] lockedFlags = this.lockedCars.ToCharArray();
+        if (lockedFlags[this.carIndex] == '0')
         {
             this.lockedText.SetActive(true);
             this.isLocked = true;

@@ -20,18 +20,18 @@ public class followTargetCar : MonoBehaviour
     /// </summary>
     private void LateUpdate()
     {
-        float num = this.target.eulerAngles.y;
-        float num2 = this.target.position.y + this.height;
-        float y = base.transform.eulerAngles.y;
-        float y2 = base.transform.position.y;
-        y = Mathf.LerpAngle(y, num, this.rotationDamping * Time.deltaTime);
-        y2 = Mathf.Lerp(y2, num2, this.heightDamping * Time.deltaTime);
-        Quaternion quaternion = Quaternion.Euler(0f, y, 0f);
+        float wantedRotationAngle = this.target.eulerAngles.y;
+        float wantedHeight = this.target.position.y + this.height;
+        float currentRotationAngle = base.transform.eulerAngles.y;
+        float currentHeight = base.transform.position.y;
+        currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, this.rotationDamping * Time.deltaTime);
+        currentHeight = Mathf.Lerp(currentHeight, wantedHeight, this.heightDamping * Time.deltaTime);
+        Quaternion currentRotation = Quaternion.Euler(0f, currentRotationAngle, 0f);
         base.transform.position = this.target.position;
         // Distance grows by CarControl.lagCamera.
-        base.transform.position -= quaternion * Vector3.forward * (this.distance + CarControl.lagCamera);
+        base.transform.position -= currentRotation * Vector3.forward * (this.distance + CarControl.lagCamera);
         this.pos = base.transform.position;
-        this.pos.y = y2;
+        this.pos.y = currentHeight;
         base.transform.position = this.pos;
         // LookAt comes last so the eased height still aims at the target.
         base.transform.LookAt(this.target);
