@@ -356,7 +356,7 @@ public class CarControl : MonoBehaviour {
 				// Damage grows toward the rear: a hit at local z = 2 costs nothing, z = -1 costs
 				// 30.
 				hitPoints -= Mathf.Abs((contPointCoord.z - 2) * 10);
-				GameObject sparksVFX = (GameObject) Instantiate(sparks, point, transform.rotation);
+				Instantiate(sparks, point, transform.rotation);
 			}
 		}
 		
@@ -528,7 +528,7 @@ public class CarControl : MonoBehaviour {
 									nitro = true;
 								}
 								
-								if ((touch.phase == TouchPhase.Began) && buttonPause.HitTest ((Vector3)touch.position) && !isPaused) {
+								if ((touch.phase == TouchPhase.Began) && buttonPause.HitTest (touch.position) && !isPaused) {
 									Time.timeScale = 0;
 									Vector3 newpause = pausedMenu.transform.position;
 									newpause.z = -1;
@@ -543,7 +543,7 @@ public class CarControl : MonoBehaviour {
 							}
 							
 							else if (isPaused) {
-								if ((touch.phase == TouchPhase.Began) && pausePlayButton.HitTest ((Vector3)touch.position)) {
+								if ((touch.phase == TouchPhase.Began) && pausePlayButton.HitTest (touch.position)) {
 									Time.timeScale = 1;
 									
 									pausedMenu.pixelInset = new Rect (Screen.width / 2, Screen.height / 2, 0, 0); //пауза
@@ -555,12 +555,12 @@ public class CarControl : MonoBehaviour {
 								}
 								// Exit and restart reset timeScale before loading, since a level
 								// loaded with timeScale 0 would start frozen.
-								if ((touch.phase == TouchPhase.Began) && pauseExitButton.HitTest ((Vector3)touch.position)) {
+								if ((touch.phase == TouchPhase.Began) && pauseExitButton.HitTest (touch.position)) {
 									Time.timeScale = 1;
 									AdmobAd.Instance().ShowInterstitialAd();
 									Application.LoadLevelAsync("shop");
 								}
-								if ((touch.phase == TouchPhase.Began) && pauseRestartButton.HitTest ((Vector3)touch.position)) {
+								if ((touch.phase == TouchPhase.Began) && pauseRestartButton.HitTest (touch.position)) {
 									Time.timeScale = 1;
 									AdmobAd.Instance().ShowInterstitialAd();
 									Application.LoadLevelAsync("loading");

@@ -64,10 +64,8 @@ public class TrailerControl : MonoBehaviour
         // This runs first so the brake choice uses this step's carSpeedKPH.
         this.CalculateStiffness();
         this.setSupport();
-        WheelCollider[] wColAll = this.wColAll;
-        for (int i = 0; i < wColAll.Length; i++)
+        foreach (WheelCollider wheelCollider in this.wColAll)
         {
-            WheelCollider wheelCollider = wColAll[i];
             // Input against the direction of travel gets maxBrake. Input with it, or no input,
             // gets minBrake, so some brake always applies.
             if (this.inputTorque < 0f)
@@ -193,10 +191,8 @@ public class TrailerControl : MonoBehaviour
         {
             this.wfcS.asymptoteValue = this.frictionSidewaysMinValue / 2f;
         }
-        WheelCollider[] wColAll = this.wColAll;
-        for (int i = 0; i < wColAll.Length; i++)
+        foreach (WheelCollider wheelCollider in this.wColAll)
         {
-            WheelCollider wheelCollider = wColAll[i];
             // WheelFrictionCurve is a struct, so the wheels only see new values when it is
             // assigned again every step.
             wheelCollider.forwardFriction = this.wfcF;

@@ -80,8 +80,8 @@ public class changeCarScript : MonoBehaviour
         this.footerBottom.transform.position = pos;
         // Sizes scale with screen width. At 1000 px wide, footerUp is 700 × 187.6 and footerBottom
         // is 1000 × 190.
-        this.footerUp.pixelInset = new Rect((float)(Screen.width / 2) - (float)Screen.width * 0.7f, (float)(Screen.height / 2) - (float)Screen.width * 0.7f * 0.268f, (float)Screen.width * 0.7f, (float)Screen.width * 0.7f * 0.268f);
-        this.footerBottom.pixelInset = new Rect((float)(-Screen.width / 2), (float)(-Screen.height / 2), (float)Screen.width, (float)Screen.width * 0.19f);
+        this.footerUp.pixelInset = new Rect(Screen.width / 2 - Screen.width * 0.7f, Screen.height / 2 - Screen.width * 0.7f * 0.268f, Screen.width * 0.7f, Screen.width * 0.7f * 0.268f);
+        this.footerBottom.pixelInset = new Rect(-Screen.width / 2, -Screen.height / 2, Screen.width, Screen.width * 0.19f);
         for (int i = 0; i < this.cars.Length; i++)
         {
             this.cars[i].SetActive(false);
@@ -200,10 +200,10 @@ public class changeCarScript : MonoBehaviour
 
     private void OnGUI()
     {
-        GUI.Label(new Rect((float)Screen.width / 1.2f, (float)(Screen.height / 50), 100f, 30f), string.Concat(new object[] { this.playerMoney, string.Empty }), this.moneyText);
+        GUI.Label(new Rect(Screen.width / 1.2f, Screen.height / 50, 100f, 30f), this.playerMoney + string.Empty, this.moneyText);
         // Arrow buttons wrap the same way as the arrow keys. Rects are fractions of the screen
         // size.
-        if (GUI.Button(new Rect((float)Screen.width / 1.11f, (float)Screen.height / 2.7f, (float)Screen.width / 10f, (float)(Screen.height / 7)), string.Empty, this.NextScen))
+        if (GUI.Button(new Rect(Screen.width / 1.11f, Screen.height / 2.7f, Screen.width / 10f, Screen.height / 7), string.Empty, this.NextScen))
         {
             if (this.carIndex < this.cars.Length - 1)
             {
@@ -214,7 +214,7 @@ public class changeCarScript : MonoBehaviour
                 this.carIndex = 0;
             }
         }
-        if (GUI.Button(new Rect(0f, (float)Screen.height / 2.7f, (float)Screen.width / 10f, (float)(Screen.height / 7)), string.Empty, this.PreviousScen))
+        if (GUI.Button(new Rect(0f, Screen.height / 2.7f, Screen.width / 10f, Screen.height / 7), string.Empty, this.PreviousScen))
         {
             if (this.carIndex > 0)
             {
@@ -225,11 +225,11 @@ public class changeCarScript : MonoBehaviour
                 this.carIndex = this.cars.Length - 1;
             }
         }
-        if (GUI.Button(new Rect((float)Screen.width / 1.251f, (float)Screen.height / 1.113f, (float)Screen.width / 4.95f, (float)(Screen.height / 9)), string.Empty, this.NextCar))
+        if (GUI.Button(new Rect(Screen.width / 1.251f, Screen.height / 1.113f, Screen.width / 4.95f, Screen.height / 9), string.Empty, this.NextCar))
         {
             this.Next();
         }
-        if (GUI.Button(new Rect(0f, (float)Screen.height / 1.11f, (float)Screen.width / 4.5f, (float)(Screen.height / 10)), string.Empty, this.previousCar))
+        if (GUI.Button(new Rect(0f, Screen.height / 1.11f, Screen.width / 4.5f, Screen.height / 10), string.Empty, this.previousCar))
         {
             this.Prev();
         }

@@ -8,8 +8,8 @@ public class miniMapCameraControl : MonoBehaviour
 
     private void Start()
     {
-        this.screenWidth = (float)Screen.width;
-        this.screenHeight = (float)Screen.height;
+        this.screenWidth = Screen.width;
+        this.screenHeight = Screen.height;
         // Square viewport with side screenHeight − 20, 10 px from the bottom. At 1920×1080 it
         // starts at x 420 with side 1060.
         base.camera.pixelRect = new Rect(this.screenWidth / 2f - this.screenHeight / 2f, 10f, this.screenHeight - 20f, this.screenHeight - 20f);

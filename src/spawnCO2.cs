@@ -23,24 +23,19 @@ public class spawnCO2 : MonoBehaviour {
 			// The integer overload excludes the max, so spawnID is 0 to 4, one per spawn point.
 			var spawnID = Random.Range (0, 5);
 			if (spawnID == 0) {
-				var spawnpos0 = spawn_1.transform.position; 
-				Instantiate (CO2, spawnpos0, Quaternion.identity);
+				Instantiate (CO2, spawn_1.transform.position, Quaternion.identity);
 			}
 			if (spawnID == 1) {
-				var spawnpos1 = spawn_2.transform.position; 
-				Instantiate (CO2, spawnpos1, Quaternion.identity);
+				Instantiate (CO2, spawn_2.transform.position, Quaternion.identity);
 			}
 			if (spawnID == 2) {
-				var spawnpos2 = spawn_3.transform.position; 
-				Instantiate (CO2, spawnpos2, Quaternion.identity);
+				Instantiate (CO2, spawn_3.transform.position, Quaternion.identity);
 			}
 			if (spawnID == 3) {
-				var spawnpos3 = spawn_4.transform.position; 
-				Instantiate (CO2, spawnpos3, Quaternion.identity);
+				Instantiate (CO2, spawn_4.transform.position, Quaternion.identity);
 			}
 			if (spawnID == 4) {
-				var spawnpos4 = spawn_5.transform.position; 
-				Instantiate (CO2, spawnpos4, Quaternion.identity);
+				Instantiate (CO2, spawn_5.transform.position, Quaternion.identity);
 			}
 	
 
