@@ -131,7 +131,7 @@ public class TrailerControl : MonoBehaviour
 
     public void CalculateStiffness()
     {
-        Vector3 vel = base.transform.InverseTransformDirection(rigidbody.velocity);
+        Vector3 vel = transform.InverseTransformDirection(rigidbody.velocity);
         // Speed from wheel 0 in km/h: rpm × 2πr gives metres per minute, then ×60/1000. With r =
         // 0.5 and 100 rpm it is 18.84. The sign follows rpm, so it is negative in reverse.
         this.carSpeedKPH = this.wColAll[0].rpm * this.wColAll[0].radius * 2f * 3.14f * 60f / 1000f;

@@ -30,10 +30,10 @@ public class changeCarScript : MonoBehaviour
 
     private void Start()
     {
-        if (!base.IsInvoking("OnGUI"))
+        if (!IsInvoking("OnGUI"))
         {
             EasyFader.FadeOut(Color.black, 0.5f);
-            base.Invoke("OnGUI", 1f);
+            Invoke("OnGUI", 1f);
         }
         // A missing key is stored as 0; playerMoney then keeps its inspector value.
         if (PlayerPrefs.HasKey("playerMoney"))

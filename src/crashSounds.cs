@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class crashSounds : MonoBehaviour
@@ -14,7 +13,7 @@ public class crashSounds : MonoBehaviour
     {
         this.carIndexSaved = PlayerPrefs.GetInt("carIndex");
         // The parent must carry a CarControl.
-        this.carIndexPresent = base.transform.parent.gameObject.GetComponent<CarControl>().carIndex;
+        this.carIndexPresent = transform.parent.gameObject.GetComponent<CarControl>().carIndex;
     }
 
     private void Update()
@@ -25,7 +24,7 @@ public class crashSounds : MonoBehaviour
     {
         // Plays on any trigger entry. The integer Random.Range excludes its maximum, so every clip
         // can play. An empty array throws.
-        AudioSource.PlayClipAtPoint(this.sounds[UnityEngine.Random.Range(0, this.sounds.Length)], base.transform.position);
+        AudioSource.PlayClipAtPoint(this.sounds[Random.Range(0, this.sounds.Length)], transform.position);
         if (this.carIndexSaved == this.carIndexPresent)
         {
         }

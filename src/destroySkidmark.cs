@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class destroySkidmark : MonoBehaviour
@@ -16,7 +15,7 @@ public class destroySkidmark : MonoBehaviour
         // Uses scaled time, so marks persist while timeScale is 0.
         if (Time.time > this.startTime + this.lifeTime)
         {
-            UnityEngine.Object.Destroy(base.gameObject);
+            Destroy(gameObject);
         }
     }
 }

@@ -22,18 +22,18 @@ public class followTargetCar : MonoBehaviour
     {
         float wantedRotationAngle = this.target.eulerAngles.y;
         float wantedHeight = this.target.position.y + this.height;
-        float currentRotationAngle = base.transform.eulerAngles.y;
-        float currentHeight = base.transform.position.y;
+        float currentRotationAngle = transform.eulerAngles.y;
+        float currentHeight = transform.position.y;
         currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, this.rotationDamping * Time.deltaTime);
         currentHeight = Mathf.Lerp(currentHeight, wantedHeight, this.heightDamping * Time.deltaTime);
         Quaternion currentRotation = Quaternion.Euler(0f, currentRotationAngle, 0f);
-        base.transform.position = this.target.position;
+        transform.position = this.target.position;
         // Distance grows by CarControl.lagCamera.
-        base.transform.position -= currentRotation * Vector3.forward * (this.distance + CarControl.lagCamera);
-        this.pos = base.transform.position;
+        transform.position -= currentRotation * Vector3.forward * (this.distance + CarControl.lagCamera);
+        this.pos = transform.position;
         this.pos.y = currentHeight;
-        base.transform.position = this.pos;
+        transform.position = this.pos;
         // LookAt comes last so the eased height still aims at the target.
-        base.transform.LookAt(this.target);
+        transform.LookAt(this.target);
     }
 }

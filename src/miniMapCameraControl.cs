@@ -12,7 +12,7 @@ public class miniMapCameraControl : MonoBehaviour
         this.screenHeight = Screen.height;
         // Square viewport with side screenHeight − 20, 10 px from the bottom. At 1920×1080 it
         // starts at x 420 with side 1060.
-        base.camera.pixelRect = new Rect(this.screenWidth / 2f - this.screenHeight / 2f, 10f, this.screenHeight - 20f, this.screenHeight - 20f);
+        camera.pixelRect = new Rect(this.screenWidth / 2f - this.screenHeight / 2f, 10f, this.screenHeight - 20f, this.screenHeight - 20f);
     }
 
     private void Update()
@@ -28,13 +28,13 @@ public class miniMapCameraControl : MonoBehaviour
             if (!this.isMapDisplay)
             {
                 this.isMapDisplay = true;
-                base.camera.enabled = true;
+                camera.enabled = true;
                 Time.timeScale = 0f;
             }
             else
             {
                 this.isMapDisplay = false;
-                base.camera.enabled = false;
+                camera.enabled = false;
                 Time.timeScale = 1f;
             }
         }
