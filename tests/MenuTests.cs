@@ -5,7 +5,7 @@ using Xunit;
 public class MenuTests : Play
 {
     [Fact]
-    public void J1_MainMenuFadesInLaysOutAndPlayOpensShop()
+    public void MainMenuFadesInLaysOutAndPlayOpensShop()
     {
         Start("mainMenu");
         Assert.Contains("fade out from RGBA(0, 0, 0, 1) over 0.5 s", Engine.events);
@@ -27,7 +27,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J2_SettingsSaveQualityAndToggleMusic()
+    public void SettingsSaveQualityAndToggleMusic()
     {
         Start("mainMenu");
         Click(100, 550);
@@ -60,7 +60,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J3_WithNoMoneyOnlyCarOneGoesOn()
+    public void WithNoMoneyOnlyCarOneGoesOn()
     {
         Start("garage");
         Assert.Equal("010000", PlayerPrefs.GetString("lockedCars"));
@@ -109,7 +109,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J4_UpgradeBuysALevelForTheShownCar()
+    public void UpgradeBuysALevelForTheShownCar()
     {
         PlayerPrefs.SetInt("playerMoney", 1200);
         Start("garage");
@@ -157,7 +157,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J5_SkinPutsItsTextureOnTheShownCarForOneHundred()
+    public void SkinPutsItsTextureOnTheShownCarForOneHundred()
     {
         PlayerPrefs.SetInt("playerMoney", 300);
         Start("garage");
@@ -201,7 +201,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J6_TrackButtonLoadsItsTrackThroughLoading()
+    public void TrackButtonLoadsItsTrackThroughLoading()
     {
         Start("choseTrack");
         Click(100, 300);

@@ -29,7 +29,7 @@ public class RaceTests : Play
     }
 
     [Fact]
-    public void J7_SavedCarIsThePlayersWithItsUpgradesAndTheCameraBehindIt()
+    public void SavedCarIsThePlayersWithItsUpgradesAndTheCameraBehindIt()
     {
         PlayerPrefs.SetFloat("HPMax_1", 2f);
         PlayerPrefs.SetFloat("PowerMax_1", 1f);
@@ -59,7 +59,7 @@ public class RaceTests : Play
     }
 
     [Fact]
-    public void J8_AxesDriveTheWheels()
+    public void AxesDriveTheWheels()
     {
         CarControl car = Race(1);
         Input.axes["Vertical"] = 1f;
@@ -138,7 +138,7 @@ public class RaceTests : Play
     }
 
     [Fact]
-    public void J9_TouchZonesSteerAccelerateAndBrakeOnAndroid()
+    public void TouchZonesSteerAccelerateAndBrakeOnAndroid()
     {
         CarControl car = Race(1);
         Application.platform = RuntimePlatform.Android;
@@ -159,7 +159,7 @@ public class RaceTests : Play
     }
 
     [Fact]
-    public void J10_PickupGivesTheNitroChargeThatATouchSpends()
+    public void PickupGivesTheNitroChargeThatATouchSpends()
     {
         CarControl car = Race(1);
         Frames(505);
@@ -214,7 +214,7 @@ public class RaceTests : Play
     }
 
     [Fact]
-    public void J11_ImpactsCostHitPointsUntilTheCarDies()
+    public void ImpactsCostHitPointsUntilTheCarDies()
     {
         CarControl player = Race(1);
         CarControl bot = Get<CarControl>("car2");
@@ -248,7 +248,7 @@ public class RaceTests : Play
     }
 
     [Fact]
-    public void J12_EscapePausesAndResumes()
+    public void EscapePausesAndResumes()
     {
         Race(1);
         Key(KeyCode.Escape);
@@ -276,7 +276,7 @@ public class RaceTests : Play
     }
 
     [Fact]
-    public void J13_BotsDriveAtTheirTargetAndReverseWhenStuck()
+    public void BotsDriveAtTheirTargetAndReverseWhenStuck()
     {
         Race(1);
         CarControl bot = Get<CarControl>("car3");
@@ -311,7 +311,7 @@ public class RaceTests : Play
     }
 
     [Fact]
-    public void J14_AllBotsDeadWinsOnceAndATouchGoesToShop()
+    public void AllBotsDeadWinsOnceAndATouchGoesToShop()
     {
         Race(1);
         foreach (string bot in new[] { "car2", "car2", "car3", "car5" }) Hit(Get<CarControl>(bot), 5f, -100f);
@@ -341,7 +341,7 @@ public class RaceTests : Play
     }
 
     [Fact]
-    public void J15_CCyclesCamerasAndMTogglesTheMap()
+    public void CCyclesCamerasAndMTogglesTheMap()
     {
         Race(1);
         Camera first = Get<Camera>("camera"), second = Get<Camera>("camera2"), map = Get<Camera>("mapCamera");
@@ -359,7 +359,7 @@ public class RaceTests : Play
     }
 
     [Fact]
-    public void J16_CrashTriggerPlaysAClipAndTheSkidmarkGoes()
+    public void CrashTriggerPlaysAClipAndTheSkidmarkGoes()
     {
         Race(1);
         for (int i = 0; i < 60; i++) Engine.Send(Find("car1.crash"), "OnTriggerEnter", Get<Collider>("car2"));
@@ -372,7 +372,7 @@ public class RaceTests : Play
     }
 
     [Fact]
-    public void J17_TrailerSupportLowersUnhitchedAndRisesHitchedWhereTheAxisBrakes()
+    public void TrailerSupportLowersUnhitchedAndRisesHitchedWhereTheAxisBrakes()
     {
         Race(1);
         TrailerControl trailer = Get<TrailerControl>("trailer");
